@@ -241,7 +241,6 @@ namespace renteBex.Interface
             b.Security.Mode = SecurityMode.None;
             b.Security.Transport.ClientCredentialType = TcpClientCredentialType.None;
             b.Security.Transport.ProtectionLevel = System.Net.Security.ProtectionLevel.None;
-            b.Security.Transport.SslProtocols = System.Security.Authentication.SslProtocols.None;
             // Each operation is allowed up to 30 seconds, so a wrapper call against a hung server
             // can block that long before returning its neutral value.
             b.OpenTimeout = TimeSpan.FromSeconds(30);

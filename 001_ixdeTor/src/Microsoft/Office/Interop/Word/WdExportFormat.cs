@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+
+namespace Microsoft.Office.Interop.Word
+{
+    [TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdExportFormat")]
+    public enum WdExportFormat
+    {
+        /// <summary>
+        /// Explicit value passed to Word as is.
+        /// </summary>
+        wdExportFormatPDF = 17
+    }
+}
