@@ -38,3 +38,70 @@ namespace renteBex.Tests
         }
     }
 }
+
+namespace renteBex.Tests
+{
+    internal static class Settings
+    {
+        public const string Sample = @"<renteBex>
+  <general><client-api Value=""True"" /><file-queue Value=""False"" /><ask-options Value=""False"" /><drop-zone Value=""False"" /></general>
+  <stationeries selected="""">
+    <stationery name=""Letter"" path=""/docs/letter.pdf"" repeat-last-pages=""1"" overlay=""False"" action-profile=""Mail"" />
+    <stationery name=""Plain"" path=""/docs/plain.pdf"" />
+  </stationeries>
+  <action-profiles current=""Default"">
+    <action-profile name=""Default"">
+      <action name=""Print"" display-name=""Print it"" enabled=""True""><property name=""Copies"" value=""2"" /></action>
+      <action name=""Archive"" display-name=""Archive"" enabled=""False"" />
+    </action-profile>
+    <action-profile name=""Mail"">
+      <action name=""Mail"" display-name=""Send by mail"" enabled=""True""><property name=""To"" value=""a@example.org"" /></action>
+    </action-profile>
+  </action-profiles>
+</renteBex>";
+
+        /// <summary>
+        /// Writes the sample settings (or the given text) as renteBex.UI's settings file.
+        /// </summary>
+        public static void Write(string text = Sample)
+        {
+            System.IO.File.WriteAllText(TestEnvironment.SettingsFile, text);
+        }
+
+        public static string NewPdf(string name = "invoice.pdf")
+        {
+            string file = System.IO.Path.Combine(TestEnvironment.NewFolder(), name);
+            System.IO.File.WriteAllText(file, "%PDF-1.4\n%test\n");
+            return file;
+        }
+
+        public static string Output(string fileName)
+        {
+            return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(TestEnvironment.SettingsFile), "output", fileName);
+        }
+    }
+
+    /// <summary>
+    /// Starts the renteBex.UI stand-in from the run folder, as a caller of renteBexRemoteServer
+    /// would, and exits it when the tests are done.
+    /// </summary>
+    public class RunningServer : System.IDisposable
+    {
+        public readonly renteBex.Interface.renteBexRemoteServer Server;
+
+        public RunningServer()
+        {
+            System.Environment.CurrentDirectory = TestEnvironment.RunDir;
+            Settings.Write();
+            Server = new renteBex.Interface.renteBexRemoteServer();
+            Assert.True(Server.Start());
+            Assert.True(Server.WaitWhileReady(20));
+        }
+
+        public void Dispose()
+        {
+            Server.Exit();
+            for (int i = 0; i < 100 && Server.IsStarted(); i++) System.Threading.Thread.Sleep(100);
+        }
+    }
+}
