@@ -161,20 +161,7 @@ namespace renteBex.Tests
         public void ConfigureStationeryPluginShowsTheSelectedStationery()
         {
             server.SelectStationery("Letter");
-            string shown = null;
-            var timer = new Timer { Interval = 500 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    shown = form.Text;
-                    form.Close();
-                }
-            };
-            timer.Start();
-            server.ConfigureStationeryPlugin();
-            timer.Stop();
-            Assert.Equal("Stationery plug-in", shown);
+            Assert.Equal(new[] { "Stationery plug-in" }, TestEnvironment.CloseDialogsDuring(server.ConfigureStationeryPlugin));
         }
 
         [Fact]

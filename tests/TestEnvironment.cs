@@ -30,6 +30,29 @@ namespace renteBex.Tests
             get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "renteBex.NET", "renteBex.xml"); }
         }
 
+        /// <summary>
+        /// Runs an action that opens modal dialogs (message boxes) and closes each of them, all but
+        /// the given form, from a timer; returns the titles of the closed dialogs.
+        /// </summary>
+        public static System.Collections.Generic.List<string> CloseDialogsDuring(Action action, System.Windows.Forms.Form keep = null)
+        {
+            var closed = new System.Collections.Generic.List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form form in new System.Collections.ArrayList(System.Windows.Forms.Application.OpenForms))
+                {
+                    if (form == keep || !form.Modal) continue;
+                    closed.Add(form.Text);
+                    form.Close();
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return closed;
+        }
+
         public static string NewFolder()
         {
             string dir = Path.Combine(ConfigHome, Guid.NewGuid().ToString("N"));

@@ -21,7 +21,6 @@ namespace AddinExpress.MSO
     {
         public static ADXAddinModule CurrentInstance { get; private set; }
         public object HostApplication { get; private set; }
-        public string AddinName { get; set; }
         public bool HandleShortcuts { get; set; }
         public bool RegisterForAllUsers { get; set; }
         public ADXOfficeHostApp SupportedApps { get; set; }
@@ -63,7 +62,7 @@ namespace AddinExpress.MSO
                     using (RegistryKey key = Registry.CurrentUser.CreateSubKey(keyName))
                     {
                         key.SetValue("LoadBehavior", 3, RegistryValueKind.DWord);
-                        key.SetValue("FriendlyName", string.IsNullOrEmpty(module.AddinName) ? t.Name : module.AddinName);
+                        key.SetValue("FriendlyName", t.Name);
                         key.SetValue("Assembly", t.Assembly.Location);
                         key.SetValue("Type", t.FullName);
                     }
