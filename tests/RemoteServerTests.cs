@@ -161,7 +161,7 @@ namespace renteBex.Tests
         public void ConfigureStationeryPluginShowsTheSelectedStationery()
         {
             server.SelectStationery("Letter");
-            Assert.Equal(new[] { "Stationery plug-in" }, TestEnvironment.CloseDialogsDuring(server.ConfigureStationeryPlugin));
+            Assert.Equal(new[] { "Stationery: Letter" }, TestEnvironment.CloseDialogsDuring(server.ConfigureStationeryPlugin));
         }
 
         [Fact]

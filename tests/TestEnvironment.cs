@@ -32,7 +32,8 @@ namespace renteBex.Tests
 
         /// <summary>
         /// Runs an action that opens modal dialogs (message boxes) and closes each of them, all but
-        /// the given form, from a timer; returns the titles of the closed dialogs.
+        /// the given form, from a timer; returns the message of each closed message box (Mono keeps it
+        /// in msgbox_text), or the title of another dialog.
         /// </summary>
         public static System.Collections.Generic.List<string> CloseDialogsDuring(Action action, System.Windows.Forms.Form keep = null)
         {
@@ -43,7 +44,8 @@ namespace renteBex.Tests
                 foreach (System.Windows.Forms.Form form in new System.Collections.ArrayList(System.Windows.Forms.Application.OpenForms))
                 {
                     if (form == keep || !form.Modal) continue;
-                    closed.Add(form.Text);
+                    var message = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    closed.Add(message != null ? (string)message.GetValue(form) : form.Text);
                     form.Close();
                 }
             };

@@ -29,8 +29,8 @@ namespace Office
         }
 
         /// <summary>
-        /// The target's method takes the call's leading arguments; the optional ones it leaves out
-        /// are not needed.
+        /// The target's method takes the call's leading arguments (an optional one left out, Missing,
+        /// as null); the rest are not needed.
         /// </summary>
         public override IMessage Invoke(IMessage message)
         {
@@ -38,7 +38,7 @@ namespace Office
             MethodInfo method = target.GetType().GetMethods().First(m => m.Name == call.MethodName);
             try
             {
-                object result = method.Invoke(target, call.Args.Take(method.GetParameters().Length).ToArray());
+                object result = method.Invoke(target, call.Args.Take(method.GetParameters().Length).Select(a => a == Type.Missing ? null : a).ToArray());
                 return new ReturnMessage(result, call.Args, call.ArgCount, call.LogicalCallContext, call);
             }
             catch (TargetInvocationException e)
