@@ -9,8 +9,6 @@ namespace renteBex.Core.UI
 {
     public class PdfViewerControl : Control
     {
-        public string DocumentPath { get; private set; }
-
         public void ConfigureContextMenu()
         {
             ContextMenuStrip = new ContextMenuStrip();
@@ -20,14 +18,12 @@ namespace renteBex.Core.UI
         public void OpenDocument(string path)
         {
             var info = new FileInfo(path);
-            DocumentPath = info.FullName;
             Text = info.Name + " (" + info.Length + " bytes)";
             Invalidate();
         }
 
         public void CloseDocument()
         {
-            DocumentPath = null;
             Text = "";
             Invalidate();
         }
