@@ -22,6 +22,10 @@ namespace renteBex.Tests
             app.ConfigFilePath = "";
             app.PDFFilePath = Path.Combine(dir, "missing.pdf");
             Assert.Equal("PDFFilePath", Assert.Throws<ArgumentOutOfRangeException>(() => app.Start()).ParamName);
+
+            // renteBex.UI.exe is there but cannot be started: the caller must not be told it ran.
+            app.PDFFilePath = Settings.NewPdf();
+            Assert.ThrowsAny<Exception>(() => app.Start());
         }
     }
 }

@@ -172,9 +172,10 @@ namespace renteBex.Cmd
       }
       catch
       {
-        // Any launch failure is swallowed and the handle cleared, so Start can be called again.
+        // The handle is cleared, so Start can be called again, and the failure goes to the caller.
         process.Dispose();
         process = null;
+        throw;
       }
     }
   }
