@@ -88,6 +88,28 @@ namespace renteBex.Tests
             Assert.Equal(-1, server.GetActionsCount());
             Assert.False(server.SelectStationery("Letter"));
             Assert.False(server.ProcessFile(Settings.NewPdf(), "", 1));
+
+            // Not running and not installed: the preview stays empty instead of failing its form.
+            Exception failed = null;
+            ThreadExceptionEventHandler handler = (s, e) => failed = e.Exception;
+            System.Windows.Forms.Application.ThreadException += handler;
+            Environment.CurrentDirectory = TestEnvironment.NewFolder();
+            try
+            {
+                using (var form = new System.Windows.Forms.Form())
+                {
+                    var preview = new PreviewControl();
+                    form.Controls.Add(preview);
+                    form.Show();
+                    Assert.Null(failed);
+                    Assert.False(preview.OpenDocument(Settings.NewPdf()));
+                }
+            }
+            finally
+            {
+                System.Windows.Forms.Application.ThreadException -= handler;
+                Environment.CurrentDirectory = TestEnvironment.RunDir;
+            }
         }
 
         [Fact]

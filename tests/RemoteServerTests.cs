@@ -162,6 +162,16 @@ namespace renteBex.Tests
         {
             server.SelectStationery("Letter");
             Assert.Equal(new[] { "Stationery: Letter" }, TestEnvironment.CloseDialogsDuring(server.ConfigureStationeryPlugin));
+            // The plug-in comes from the program's folder, whatever the current directory is.
+            Environment.CurrentDirectory = TestEnvironment.NewFolder();
+            try
+            {
+                Assert.Equal(new[] { "Stationery: Letter" }, TestEnvironment.CloseDialogsDuring(new renteBexRemoteServer().ConfigureStationeryPlugin));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = TestEnvironment.RunDir;
+            }
         }
 
         [Fact]

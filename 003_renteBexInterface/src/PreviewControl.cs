@@ -24,16 +24,22 @@ namespace renteBex.Interface
             // In the designer the installed assembly is not loaded, so the control shows empty.
             if (!DesignMode)
             {
-                var remoteServer = new renteBexRemoteServer();
-                // If the installation was not found the directory is null, so loading fails and
-                // the exception escapes OnLoad.
-                var asm = System.Reflection.Assembly.LoadFrom(remoteServer.GetExeDirectory() + "\\renteBex.dll");
-                pdfViewerControl = (asm.CreateInstance("renteBex.Core.UI.PdfViewerControl") as Control);
-                pdfViewerControl.Dock = DockStyle.Fill;
-                this.Controls.Add(pdfViewerControl);
-                // Runs after the viewer has been added to Controls, so the control is already
-                // parented when its context menu is configured.
-                pdfViewerControl.GetType().InvokeMember("ConfigureContextMenu", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance, null, pdfViewerControl, null);
+                try
+                {
+                    var remoteServer = new renteBexRemoteServer();
+                    // If the installation was not found, loading fails and the control stays
+                    // empty, so OpenDocument returns false.
+                    var asm = System.Reflection.Assembly.LoadFrom(remoteServer.GetExeDirectory() + "\\renteBex.dll");
+                    pdfViewerControl = (asm.CreateInstance("renteBex.Core.UI.PdfViewerControl") as Control);
+                    pdfViewerControl.Dock = DockStyle.Fill;
+                    this.Controls.Add(pdfViewerControl);
+                    // Runs after the viewer has been added to Controls, so the control is already
+                    // parented when its context menu is configured.
+                    pdfViewerControl.GetType().InvokeMember("ConfigureContextMenu", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance, null, pdfViewerControl, null);
+                }
+                catch
+                {
+                }
             }
         }
         public bool OpenDocument(string filePath)

@@ -23,7 +23,7 @@ namespace renteBex.Interface
 
         /// <summary>
         /// Shared by all server instances and accessed both from caller threads and from the waiter
-        /// thread without a lock.
+        /// thread, under a lock on the list itself.
         /// </summary>
         private static List<Waiter> items = new List<Waiter>();
         private static Thread thread = null;
@@ -39,7 +39,7 @@ namespace renteBex.Interface
                 // the same name.
                 EventName = string.Format("renteBexNETAPI_{0}_{1}", currentProcess.SessionId, Id);
             }
-            if (addToList) items.Add(this);
+            if (addToList) lock (items) items.Add(this);
         }
         /// <summary>
         /// Waits for the processing to finish.
@@ -131,14 +131,16 @@ namespace renteBex.Interface
                 try
                 {
                     // Iterating backwards lets finished entries be removed by index without
-                    // skipping the next one.
+                    // skipping the next one. Other threads only append, so the indexes below stay
+                    // valid; the lock is held for each access, not while waiting or signalling.
                     for (int n = items.Count - 1; n >= 0; n--)
                     {
-                        var t = items[n];
+                        Waiter t;
+                        lock (items) t = items[n];
                         if (t.Wait(10))
                         {
                             t.Signal();
-                            items.RemoveAt(n);
+                            lock (items) items.RemoveAt(n);
                         }
                     }
                 }

@@ -16,6 +16,7 @@ namespace renteBex.Interface
         private const string ProcessName = "renteBex.UI";
         private bool server;
         private string exePath = "";
+        private static bool resolveHandlerAdded = false;
         // Helper to dispose Process objects returned by GetProcessesByName.
         private static void DisposeProcesses(params Process[] processes)
         {
@@ -45,9 +46,13 @@ namespace renteBex.Interface
             // InitPath must run before the resolve handler is attached, because the handler reads
             // IsInstalled and exePath.
             InitPath(server);
-            // Each new instance adds another handler to the AppDomain and none is ever removed, so
-            // creating many instances stacks handlers.
-            AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
+            // Only the first installed instance adds its handler to the AppDomain, so instances do
+            // not stack handlers; the handler of one that is not installed only returns null.
+            if (IsInstalled && !resolveHandlerAdded)
+            {
+                resolveHandlerAdded = true;
+                AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
+            }
             // Only the first call starts the background thread; later instances reuse it.
             Waiter.StartupWaiter();
         }
@@ -250,9 +255,10 @@ namespace renteBex.Interface
             b.TransferMode = TransferMode.Buffered;
             b.TransactionFlow = false;
             EndpointAddress add = new EndpointAddress(string.Format("net.tcp://localhost:{0}/renteBexNET", GetPort()));
+            ServiceReference1.IiPaperWebServiceClient p = null;
             try
             {
-                ServiceReference1.IiPaperWebServiceClient p = new ServiceReference1.IiPaperWebServiceClient(b, add);
+                p = new ServiceReference1.IiPaperWebServiceClient(b, add);
                 // This call is a probe that forces the channel to open, so an unreachable server
                 // throws here instead of inside the caller's using block.
                 p.IsClient();
@@ -260,8 +266,9 @@ namespace renteBex.Interface
             }
             catch (Exception e)
             {
-                // The collected text is never used; the exception is rethrown with "throw e",
-                // which resets its stack trace.
+                // The failed channel is aborted. The collected text is never used; the exception
+                // is rethrown with "throw e", which resets its stack trace.
+                if (p != null) p.Abort();
                 string text = e.Message + "\r\n";
                 StackTrace stackTrace = new StackTrace(e, true);
                 text += stackTrace.ToString();
@@ -698,9 +705,9 @@ namespace renteBex.Interface
                         // Example: 5 seconds gives 5000 / 10 = 500 rounds of 10 ms. Large values
                         // make seconds * 1000 overflow int.
                         int rounds = waitTimeoutSeconds * 1000 / millisecondsPerRound;
-                        // The post-decrement allows one extra round, and after a break rounds is
-                        // still 0 or more, so a negative value means the time ran out.
-                        while (rounds-- >= 0)
+                        // After a break rounds is still 0 or more, so a negative value means the
+                        // time ran out.
+                        while (rounds-- > 0)
                         {
                             if (waiter.Wait(millisecondsPerRound))
                             {
@@ -826,13 +833,12 @@ namespace renteBex.Interface
             try
             {
                 // The channel is opened only as a check that the server is reachable; the plugin
-                // call below runs in this process, through assemblies loaded from the working
+                // call below runs in this process, through assemblies loaded from the installation
                 // directory.
                 using (GetInterface())
                 {
-                    // A relative path resolves against the current directory, not the installation
-                    // directory.
-                    System.Reflection.Assembly a = System.Reflection.Assembly.LoadFrom("renteBex.dll");
+                    // Loaded from the installation directory, whatever the current directory is.
+                    System.Reflection.Assembly a = System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(GetExeDirectory(), "renteBex.dll"));
                     object o = a.GetType("renteBex.Core.Application").InvokeMember("Current", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, null, null);
                     o = o.GetType().InvokeMember("SelectedStationery", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance, null, o, null);
                     o.GetType().InvokeMember("PluginConfigure", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance, null, o, null);
