@@ -185,13 +185,17 @@ namespace renteBex.Tests
         }
 
         [Fact]
-        public void NewWordDocumentAsksWhereToSave()
+        public void NewDocumentAsksWhereToSaveAndACancelSendsNothing()
         {
             PluginSettings.Write(false);
-            using (var host = new Host("Word", null))
+            foreach (var document in new[] { new[] { "Word", "Document1" }, new[] { "Excel", "Book1" } })
             {
-                Assert.Single(host.Use(host.Get<ADXRibbonButton>("renteBex PDF").Click));
-                Assert.Equal("Document1", host.Document.FullName);
+                using (var host = new Host(document[0], null))
+                {
+                    Assert.Single(host.Use(host.Get<ADXRibbonButton>("renteBex PDF").Click));
+                    Assert.Equal(document[1], host.Document.FullName);
+                    Assert.False(File.Exists(Settings.Output(document[1] + ".PDF")));
+                }
             }
         }
 

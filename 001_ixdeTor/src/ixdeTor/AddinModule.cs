@@ -603,13 +603,15 @@ namespace ixdeTor
                 }
                 if (regKey != null)
                 {
-                    if (regKey.GetValue("UILanguage") != null)
+                    using (regKey)
                     {
-                        // The cast expects a DWORD value. Any other type throws, the catch below
-                        // swallows it, and the culture stays unchanged.
-                        threadLanguage = (int)regKey.GetValue("UILanguage");
-                        regKey.Close();
-                        Thread.CurrentThread.CurrentUICulture = new CultureInfo(threadLanguage);
+                        if (regKey.GetValue("UILanguage") != null)
+                        {
+                            // The cast expects a DWORD value. Any other type throws, the catch below
+                            // swallows it, and the culture stays unchanged.
+                            threadLanguage = (int)regKey.GetValue("UILanguage");
+                            Thread.CurrentThread.CurrentUICulture = new CultureInfo(threadLanguage);
+                        }
                     }
                 }
             }
@@ -630,7 +632,7 @@ namespace ixdeTor
                 // Each file gets its own GUID subfolder, both in the embed folder and in temp.
                 // This lets two documents with the same name coexist, and File.Copy never finds an
                 // existing target.
-                string originalFileWithoutExt = Path.Combine(Path.Combine(renteBexMethods.EmbedFolder,Guid.NewGuid().ToString()), wordWithoutExt + ".DOCX");
+                string originalFileWithoutExt = Path.Combine(Path.Combine(renteBexMethods.EmbedFolder,Guid.NewGuid().ToString()), wordWithoutExt + Path.GetExtension(doc.FullName).ToUpper());
                 string pdfFile = Path.Combine(Path.Combine(Path.GetTempPath(),Guid.NewGuid().ToString()), wordWithoutExt + ".PDF");
                 if (renteBexMethods.EmbedSourceDoc)
                 {
@@ -692,14 +694,14 @@ namespace ixdeTor
         }
 
         /// <summary>
-        /// This mirrors the Word path, but for workbooks. The copy gets an .XLSX name.
+        /// This mirrors the Word path, but for workbooks. The copy keeps the workbook's extension.
         /// </summary>
         private void ProcessExcelDocumentWithiPaper(Microsoft.Office.Interop.Excel.Workbook excel)
         {
             if (excel != null && excel.FullName.Length > 0)
             {
                 string wordWithoutExt = Path.GetFileNameWithoutExtension(excel.FullName);
-                string originalFileWithoutExt = Path.Combine(Path.Combine(renteBexMethods.EmbedFolder, Guid.NewGuid().ToString()), wordWithoutExt + ".XLSX");
+                string originalFileWithoutExt = Path.Combine(Path.Combine(renteBexMethods.EmbedFolder, Guid.NewGuid().ToString()), wordWithoutExt + Path.GetExtension(excel.FullName).ToUpper());
                 string pdfFile = Path.Combine(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), wordWithoutExt + ".PDF");
                 if (renteBexMethods.EmbedSourceDoc)
                 {
@@ -866,8 +868,8 @@ namespace ixdeTor
                 activeDoc = WordApp.ActiveDocument;
                 copyDocument = activeDoc;
                 // An empty Path means the document has never been saved, so the user is asked for
-                // a location first. Saved documents are saved in place so that the export reflects
-                // the current content.
+                // a location first, and a cancel sends nothing. Saved documents are saved in place
+                // so that the export reflects the current content.
                 if (activeDoc.Path.Length == 0)
                 {
                     using (SaveFileDialog sfd = new SaveFileDialog())
@@ -878,6 +880,7 @@ namespace ixdeTor
                         {
                             activeDoc.SaveAs(sfd.FileName);
                         }                                                    
+                        else return;
                     }
                 }
                 else
@@ -898,10 +901,10 @@ namespace ixdeTor
             {
                 try
                 {
-                    // Both variables hold the same COM object. Release failures are ignored so
-                    // that the cursor is always restored.
+                    // Both variables hold the same COM object, so it is released once. Release
+                    // failures are ignored so that the cursor is always restored.
                     if (copyDocument != null) Marshal.ReleaseComObject((object)copyDocument);
-                    if (activeDoc != null) Marshal.ReleaseComObject((object)activeDoc);
+                    else if (activeDoc != null) Marshal.ReleaseComObject((object)activeDoc);
                 }
                 catch
                 {
@@ -938,6 +941,7 @@ namespace ixdeTor
                         {
                             activeDoc.SaveAs(sfd.FileName);
                         }
+                        else return;
                     }
                 }
                 else
@@ -957,7 +961,7 @@ namespace ixdeTor
                 try
                 {
                     if (copyDocument != null) Marshal.ReleaseComObject((object)copyDocument);
-                    if (activeDoc != null) Marshal.ReleaseComObject((object)activeDoc);
+                    else if (activeDoc != null) Marshal.ReleaseComObject((object)activeDoc);
                 }
                 catch
                 {

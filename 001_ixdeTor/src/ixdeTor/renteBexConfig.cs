@@ -331,14 +331,17 @@ namespace ixdeTor
         {
             this.Cursor = Cursors.WaitCursor;
 
-            // Errors from renteBex are swallowed; the action list may then stay stale.
+            // An error from renteBex is shown and the action list emptied, so no stale action is
+            // switched.
             try
             {
                 renteBexMethods.SetStationeryActionProfile(Stationery, ActionProfile);
                 LoadActions();
             }
-            catch
+            catch (Exception ex)
             {
+                listActions.Items.Clear();
+                Utils.DisplayError("", ex);
             }
 
             this.Cursor = Cursors.Default;
@@ -392,7 +395,12 @@ namespace ixdeTor
             try
             {
                 renteBexAction action = listActions.Items[e.Index] as renteBexAction;
-                renteBexMethods.EnableActionByIndex(action.Index, e.NewValue == CheckState.Checked);
+                // A change that renteBex does not take keeps the old check mark, and the user is told.
+                if (!renteBexMethods.EnableActionByIndex(action.Index, e.NewValue == CheckState.Checked))
+                {
+                    e.NewValue = e.CurrentValue;
+                    Utils.DisplayError(Resources.failedConnectiPaper, null);
+                }
             }
             catch
             {
