@@ -43,6 +43,7 @@ namespace renteBex.Tests
             string pdf = Settings.NewPdf("waited.pdf");
             Assert.True(server.ProcessFile(pdf, "", 10));
             Assert.True(File.Exists(Settings.Output("waited.pdf")));
+            Assert.False(server.ProcessFile(pdf, Path.Combine(TestEnvironment.ConfigHome, "missing.docx"), 10));
         }
 
         [Fact]

@@ -723,10 +723,9 @@ namespace renteBex.Interface
                             return false;
                         }
                     }
-                    // Id is never changed after construction and was already checked to be
-                    // non-zero, so this reports only that the wait finished; the outcome read from
-                    // the result file is not returned.
-                    return waiter.Id != 0;
+                    // Without a wait the file was handed over; after a wait the outcome read from
+                    // the result file is returned.
+                    return waitTimeoutSeconds == 0 || waiter.Successful;
                 }
             }
             catch
