@@ -66,6 +66,8 @@ namespace renteBex.UI
             }
             service.Exited.WaitOne();
             try { host.Close(); } catch { host.Abort(); }
+            // Mono's shutdown after Main returns can wait most of a minute for an idle pool thread.
+            Environment.Exit(0);
             return 0;
         }
     }
