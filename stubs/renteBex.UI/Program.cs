@@ -66,7 +66,7 @@ namespace renteBex.UI
             }
             service.Exited.WaitOne();
             try { host.Close(); } catch { host.Abort(); }
-            // Mono's shutdown after Main returns can wait most of a minute for an idle pool thread.
+            // Mono's shutdown after Main returns sometimes hangs for most of a minute.
             Environment.Exit(0);
             return 0;
         }
