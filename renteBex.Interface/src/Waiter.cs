@@ -64,12 +64,12 @@ namespace renteBex.Interface
                                 // error message and cancelled flag. Any other line count is
                                 // reported as an unknown error; an unreadable file leaves the
                                 // previous values, and completion still counts as true.
-                                var b = File.ReadAllLines(Path.Combine(Path.GetTempPath(), EventName + ".tmp"));
-                                if (b.Length == 3)
+                                var lines = File.ReadAllLines(Path.Combine(Path.GetTempPath(), EventName + ".tmp"));
+                                if (lines.Length == 3)
                                 {
-                                    Successful = b[0].ToLower() == "true";
-                                    ErrorMessage = b[1];
-                                    Cancelled = b[2].ToLower() == "true";
+                                    Successful = lines[0].ToLower() == "true";
+                                    ErrorMessage = lines[1];
+                                    Cancelled = lines[2].ToLower() == "true";
                                 }
                                 else
                                 {
@@ -135,11 +135,11 @@ namespace renteBex.Interface
                     // valid; the lock is held for each access, not while waiting or signalling.
                     for (int n = items.Count - 1; n >= 0; n--)
                     {
-                        Waiter t;
-                        lock (items) t = items[n];
-                        if (t.Wait(10))
+                        Waiter waiter;
+                        lock (items) waiter = items[n];
+                        if (waiter.Wait(10))
                         {
-                            t.Signal();
+                            waiter.Signal();
                             lock (items) items.RemoveAt(n);
                         }
                     }

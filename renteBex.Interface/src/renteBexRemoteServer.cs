@@ -135,12 +135,12 @@ namespace renteBex.Interface
         {
             try
             {
-                var te = System.Diagnostics.Process.GetProcessesByName(ProcessName);
+                var processes = System.Diagnostics.Process.GetProcessesByName(ProcessName);
                 try
                 {
                     // Any process with the name counts as running, even one started from another
                     // installation or another user's session.
-                    if (te.Length != 0) return true;
+                    if (processes.Length != 0) return true;
                     else
                     {
                         if (IsInstalled)
@@ -159,7 +159,7 @@ namespace renteBex.Interface
                 }
                 finally
                 {
-                    DisposeProcesses(te);
+                    DisposeProcesses(processes);
                 }
             }
             catch
@@ -177,14 +177,14 @@ namespace renteBex.Interface
         {
             try
             {
-                var te = System.Diagnostics.Process.GetProcessesByName(ProcessName);
+                var processes = System.Diagnostics.Process.GetProcessesByName(ProcessName);
                 try
                 {
-                    return te.Length != 0;
+                    return processes.Length != 0;
                 }
                 finally
                 {
-                    DisposeProcesses(te);
+                    DisposeProcesses(processes);
                 }
             }
             catch
@@ -242,36 +242,33 @@ namespace renteBex.Interface
         {
             // The binding must match the server's binding exactly, so changing any setting here
             // also requires the same change on the server side.
-            NetTcpBinding b = new NetTcpBinding();
-            b.Security.Mode = SecurityMode.None;
-            b.Security.Transport.ClientCredentialType = TcpClientCredentialType.None;
-            b.Security.Transport.ProtectionLevel = System.Net.Security.ProtectionLevel.None;
+            NetTcpBinding binding = new NetTcpBinding();
+            binding.Security.Mode = SecurityMode.None;
+            binding.Security.Transport.ClientCredentialType = TcpClientCredentialType.None;
+            binding.Security.Transport.ProtectionLevel = System.Net.Security.ProtectionLevel.None;
             // Each operation is allowed up to 30 seconds, so a wrapper call against a hung server
             // can block that long before returning its neutral value.
-            b.OpenTimeout = TimeSpan.FromSeconds(30);
-            b.CloseTimeout = TimeSpan.FromSeconds(30);
-            b.SendTimeout = TimeSpan.FromSeconds(30);
-            b.ReceiveTimeout = TimeSpan.FromSeconds(30);
-            b.TransferMode = TransferMode.Buffered;
-            b.TransactionFlow = false;
-            EndpointAddress add = new EndpointAddress(string.Format("net.tcp://localhost:{0}/renteBexNET", GetPort()));
-            ServiceReference1.IiPaperWebServiceClient p = null;
+            binding.OpenTimeout = TimeSpan.FromSeconds(30);
+            binding.CloseTimeout = TimeSpan.FromSeconds(30);
+            binding.SendTimeout = TimeSpan.FromSeconds(30);
+            binding.ReceiveTimeout = TimeSpan.FromSeconds(30);
+            binding.TransferMode = TransferMode.Buffered;
+            binding.TransactionFlow = false;
+            EndpointAddress address = new EndpointAddress(string.Format("net.tcp://localhost:{0}/renteBexNET", GetPort()));
+            ServiceReference1.IiPaperWebServiceClient client = null;
             try
             {
-                p = new ServiceReference1.IiPaperWebServiceClient(b, add);
+                client = new ServiceReference1.IiPaperWebServiceClient(binding, address);
                 // This call is a probe that forces the channel to open, so an unreachable server
                 // throws here instead of inside the caller's using block.
-                p.IsClient();
-                return p;
+                client.IsClient();
+                return client;
             }
             catch (Exception e)
             {
-                // The failed channel is aborted. The collected text is never used; the exception
-                // is rethrown with "throw e", which resets its stack trace.
-                if (p != null) p.Abort();
-                string text = e.Message + "\r\n";
-                StackTrace stackTrace = new StackTrace(e, true);
-                text += stackTrace.ToString();
+                // The failed channel is aborted; the exception is rethrown with "throw e", which
+                // resets its stack trace.
+                if (client != null) client.Abort();
                 throw e;
             }
         }
@@ -279,9 +276,9 @@ namespace renteBex.Interface
         {
             try
             {
-                using (var p = GetInterface())
+                using (var renteBex = GetInterface())
                 {
-                    return p.IsClient();
+                    return renteBex.IsClient();
                 }
             }
             catch
@@ -348,24 +345,23 @@ namespace renteBex.Interface
             {
                 try
                 {
-                    var te = System.Diagnostics.Process.GetProcessesByName(ProcessName);
+                    var processes = System.Diagnostics.Process.GetProcessesByName(ProcessName);
                     try
                     {
                         // A running instance takes priority over the default install folder, so
                         // the controller uses the assemblies of the process it talks to. Reading
                         // MainModule can throw, for example across process bitness; the inner
                         // catch then falls back to the folder lookup.
-                        if (te != null && te.Length != 0)
+                        if (processes != null && processes.Length != 0)
                         {
-                            var s = te[0].MainModule.FileName;
-                            exePath = s;
+                            exePath = processes[0].MainModule.FileName;
                             IsInstalled = true;
                             return;
                         }
                     }
                     finally
                     {
-                        DisposeProcesses(te);
+                        DisposeProcesses(processes);
                     }
                 }
                 catch { }
@@ -837,8 +833,8 @@ namespace renteBex.Interface
                 using (GetInterface())
                 {
                     // Loaded from the installation directory, whatever the current directory is.
-                    System.Reflection.Assembly a = System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(GetExeDirectory(), "renteBex.dll"));
-                    object o = a.GetType("renteBex.Core.Application").InvokeMember("Current", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, null, null);
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(GetExeDirectory(), "renteBex.dll"));
+                    object o = assembly.GetType("renteBex.Core.Application").InvokeMember("Current", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, null, null);
                     o = o.GetType().InvokeMember("SelectedStationery", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance, null, o, null);
                     o.GetType().InvokeMember("PluginConfigure", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance, null, o, null);
                 }
