@@ -628,12 +628,12 @@ namespace ixdeTor
         {
             if (doc != null && doc.FullName.Length > 0)
             {
-                string wordWithoutExt = Path.GetFileNameWithoutExtension(doc.FullName);
+                string fileNameWithoutExt = Path.GetFileNameWithoutExtension(doc.FullName);
                 // Each file gets its own GUID subfolder, both in the embed folder and in temp.
                 // This lets two documents with the same name coexist, and File.Copy never finds an
                 // existing target.
-                string originalFileWithoutExt = Path.Combine(Path.Combine(renteBexMethods.EmbedFolder,Guid.NewGuid().ToString()), wordWithoutExt + Path.GetExtension(doc.FullName).ToUpper());
-                string pdfFile = Path.Combine(Path.Combine(Path.GetTempPath(),Guid.NewGuid().ToString()), wordWithoutExt + ".PDF");
+                string originalFileCopy = Path.Combine(Path.Combine(renteBexMethods.EmbedFolder,Guid.NewGuid().ToString()), fileNameWithoutExt + Path.GetExtension(doc.FullName).ToUpper());
+                string pdfFile = Path.Combine(Path.Combine(Path.GetTempPath(),Guid.NewGuid().ToString()), fileNameWithoutExt + ".PDF");
                 if (renteBexMethods.EmbedSourceDoc)
                 {
                     try
@@ -671,7 +671,7 @@ namespace ixdeTor
                 {
                     try
                     {
-                        string origDir = Path.GetDirectoryName(originalFileWithoutExt);
+                        string origDir = Path.GetDirectoryName(originalFileCopy);
                         if (!System.IO.Directory.Exists(origDir))
                         {
                             System.IO.Directory.CreateDirectory(origDir);
@@ -682,13 +682,13 @@ namespace ixdeTor
                     }
                     // This copy is outside any try, so a failure here propagates to the caller's
                     // error display and the PDF is not processed.
-                    System.IO.File.Copy(doc.FullName, originalFileWithoutExt);
+                    System.IO.File.Copy(doc.FullName, originalFileCopy);
                 }
                 // The source copy is passed only when embedding is on and the copy exists.
                 // Otherwise an empty string is passed. A false result from the service is reported
                 // as a processing failure.
                 if (System.IO.File.Exists(pdfFile))
-                    if (!renteBexMethods.ProcessFile(pdfFile, (renteBexMethods.EmbedSourceDoc && System.IO.File.Exists(originalFileWithoutExt)) ? originalFileWithoutExt : ""))
+                    if (!renteBexMethods.ProcessFile(pdfFile, (renteBexMethods.EmbedSourceDoc && System.IO.File.Exists(originalFileCopy)) ? originalFileCopy : ""))
                         Utils.DisplayError(Resources.failedProcessFile, null);
             }
         }
@@ -696,13 +696,13 @@ namespace ixdeTor
         /// <summary>
         /// This mirrors the Word path, but for workbooks. The copy keeps the workbook's extension.
         /// </summary>
-        private void ProcessExcelDocumentWithiPaper(Microsoft.Office.Interop.Excel.Workbook excel)
+        private void ProcessExcelDocumentWithiPaper(Microsoft.Office.Interop.Excel.Workbook workbook)
         {
-            if (excel != null && excel.FullName.Length > 0)
+            if (workbook != null && workbook.FullName.Length > 0)
             {
-                string wordWithoutExt = Path.GetFileNameWithoutExtension(excel.FullName);
-                string originalFileWithoutExt = Path.Combine(Path.Combine(renteBexMethods.EmbedFolder, Guid.NewGuid().ToString()), wordWithoutExt + Path.GetExtension(excel.FullName).ToUpper());
-                string pdfFile = Path.Combine(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), wordWithoutExt + ".PDF");
+                string fileNameWithoutExt = Path.GetFileNameWithoutExtension(workbook.FullName);
+                string originalFileCopy = Path.Combine(Path.Combine(renteBexMethods.EmbedFolder, Guid.NewGuid().ToString()), fileNameWithoutExt + Path.GetExtension(workbook.FullName).ToUpper());
+                string pdfFile = Path.Combine(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), fileNameWithoutExt + ".PDF");
                 if (renteBexMethods.EmbedSourceDoc)
                 {
                     try
@@ -729,7 +729,7 @@ namespace ixdeTor
                     catch
                     {
                     }
-                    excel.ExportAsFixedFormat(Microsoft.Office.Interop.Excel.XlFixedFormatType.xlTypePDF, pdfFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                    workbook.ExportAsFixedFormat(Microsoft.Office.Interop.Excel.XlFixedFormatType.xlTypePDF, pdfFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                 }
                 catch
                 {
@@ -738,7 +738,7 @@ namespace ixdeTor
                 {
                     try
                     {
-                        string origDir = Path.GetDirectoryName(originalFileWithoutExt);
+                        string origDir = Path.GetDirectoryName(originalFileCopy);
                         if (!System.IO.Directory.Exists(origDir))
                         {
                             System.IO.Directory.CreateDirectory(origDir);
@@ -747,10 +747,10 @@ namespace ixdeTor
                     catch
                     {
                     }
-                    System.IO.File.Copy(excel.FullName, originalFileWithoutExt);
+                    System.IO.File.Copy(workbook.FullName, originalFileCopy);
                 }
                 if (System.IO.File.Exists(pdfFile))
-                    if (!renteBexMethods.ProcessFile(pdfFile, (renteBexMethods.EmbedSourceDoc && System.IO.File.Exists(originalFileWithoutExt)) ? originalFileWithoutExt : ""))
+                    if (!renteBexMethods.ProcessFile(pdfFile, (renteBexMethods.EmbedSourceDoc && System.IO.File.Exists(originalFileCopy)) ? originalFileCopy : ""))
                         Utils.DisplayError(Resources.failedProcessFile, null);
             }
         }
@@ -773,13 +773,13 @@ namespace ixdeTor
                         {
                             if (File.Exists(file))
                             {
-                                bool DeleteFile = false;
+                                bool deleteFile = false;
                                 FileInfo fileToDelete = new FileInfo(file);
                                 // With OlderThenDays at 7, a file last accessed 8 days ago is
                                 // deleted and one accessed 6 days ago is kept. Files that are
                                 // locked stay in place, because the delete failure is ignored.
-                                if (fileToDelete.LastAccessTime < DateTime.Now.AddDays(-renteBexMethods.OlderThenDays)) DeleteFile = true;
-                                if (DeleteFile)
+                                if (fileToDelete.LastAccessTime < DateTime.Now.AddDays(-renteBexMethods.OlderThenDays)) deleteFile = true;
+                                if (deleteFile)
                                 {
                                     try
                                     {
@@ -855,7 +855,6 @@ namespace ixdeTor
         {
             SetCursor(Cursors.WaitCursor.Handle);
             Microsoft.Office.Interop.Word.Document activeDoc = null;
-            Microsoft.Office.Interop.Word.Document copyDocument = null;
             // When embedding is on but no embed folder is set, the user is told and nothing is
             // saved or exported.
             if (renteBexMethods.EmbedSourceDoc && string.IsNullOrEmpty(renteBexMethods.EmbedFolder))
@@ -866,7 +865,6 @@ namespace ixdeTor
             try
             {
                 activeDoc = WordApp.ActiveDocument;
-                copyDocument = activeDoc;
                 // An empty Path means the document has never been saved, so the user is asked for
                 // a location first, and a cancel sends nothing. Saved documents are saved in place
                 // so that the export reflects the current content.
@@ -901,10 +899,8 @@ namespace ixdeTor
             {
                 try
                 {
-                    // Both variables hold the same COM object, so it is released once. Release
-                    // failures are ignored so that the cursor is always restored.
-                    if (copyDocument != null) Marshal.ReleaseComObject((object)copyDocument);
-                    else if (activeDoc != null) Marshal.ReleaseComObject((object)activeDoc);
+                    // Release failures are ignored so that the cursor is always restored.
+                    if (activeDoc != null) Marshal.ReleaseComObject(activeDoc);
                 }
                 catch
                 {
@@ -921,7 +917,6 @@ namespace ixdeTor
         {
             SetCursor(Cursors.WaitCursor.Handle);
             Microsoft.Office.Interop.Excel.Workbook activeDoc = null;
-            Microsoft.Office.Interop.Excel.Workbook copyDocument = null;
             if (renteBexMethods.EmbedSourceDoc && string.IsNullOrEmpty(renteBexMethods.EmbedFolder))
             {
                 Utils.DisplayError(Resources.embedFolderEmpty, null);
@@ -930,7 +925,6 @@ namespace ixdeTor
             try
             {
                 activeDoc = ExcelApp.ActiveWorkbook;                
-                copyDocument = activeDoc;
                 if (activeDoc.Path.Length == 0)
                 {
                     using (SaveFileDialog sfd = new SaveFileDialog())
@@ -960,8 +954,7 @@ namespace ixdeTor
             {
                 try
                 {
-                    if (copyDocument != null) Marshal.ReleaseComObject((object)copyDocument);
-                    else if (activeDoc != null) Marshal.ReleaseComObject((object)activeDoc);
+                    if (activeDoc != null) Marshal.ReleaseComObject(activeDoc);
                 }
                 catch
                 {

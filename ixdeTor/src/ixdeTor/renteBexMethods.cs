@@ -331,9 +331,8 @@ namespace ixdeTor
         public static bool IsValidFileName(string fileName)
         {
             char[] invalidChars = System.IO.Path.GetInvalidFileNameChars();                       
-            int num = fileName.IndexOfAny(invalidChars);
 
-            return num < 0;
+            return fileName.IndexOfAny(invalidChars) < 0;
         }
 
         /// <summary>
@@ -435,9 +434,8 @@ namespace ixdeTor
             string text = error;
             while (ex != null)
             {
-                string text2 = text + "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
+                text += "\r\n" + ex.Message + "\r\n" + ex.StackTrace;
                 ex = ex.InnerException;
-                text = text2;
             }
             MessageBox.Show(text, AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
@@ -463,14 +461,14 @@ namespace ixdeTor
         /// <summary>
         /// Cancelling the dialog leaves the text box unchanged.
         /// </summary>
-        public static void ProcessSelectedFolder(System.Windows.Forms.TextBox tx)
+        public static void ProcessSelectedFolder(System.Windows.Forms.TextBox textBox)
         {
-            string text = Utils.SelectFolder(tx.Text);
+            string text = Utils.SelectFolder(textBox.Text);
             if (string.IsNullOrEmpty(text))
             {
                 return;
             }
-            tx.Text = text;
+            textBox.Text = text;
         }
     }
 }
