@@ -2,6 +2,7 @@
 // with /processfile, processes that one file and exits. Its state is its settings file.
 using System;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 
 namespace renteBex.UI
 {
@@ -33,7 +34,13 @@ namespace renteBex.UI
         {
             int port = 14321 + System.Diagnostics.Process.GetCurrentProcess().SessionId;
             var host = new ServiceHost(service);
-            host.AddServiceEndpoint(typeof(renteBex.Interface.ServiceReference1.IiPaperWebService), Binding(), string.Format("net.tcp://localhost:{0}/renteBexNET", port));
+            // The transaction-flow element carries nothing here (TransactionFlow is off). Under Mono
+            // its listener waits for each connection with a ten-minute default, not the binding's 30
+            // seconds, and Mono's TCP listener now and then leaves a connection waiting until that
+            // wait ends: about one full test run in three hung in a call for minutes.
+            var binding = new CustomBinding(Binding());
+            binding.Elements.Remove<TransactionFlowBindingElement>();
+            host.AddServiceEndpoint(typeof(renteBex.Interface.ServiceReference1.IiPaperWebService), binding, string.Format("net.tcp://localhost:{0}/renteBexNET", port));
             host.Open();
             return host;
         }
